@@ -51,9 +51,9 @@ namespace CS_RFID_Export_Import_ML028
             this.houseNr = houseNumber;
             this.assemblyNm = assemblyName;
 
-            // The parts are joined with no separator. Keys with "12","3" and "1","23" in the first
-            // two fields therefore compare equal. A null part adds nothing.
-            this.keyValue = this.assemblyNr + this.blockNr + this.houseNr + this.assemblyNm;
+            // The parts are joined with a comma, which no field of a CSV line can hold, so keys with
+            // "12","3" and "1","23" in the first two fields differ. A null part adds nothing.
+            this.keyValue = this.assemblyNr + "," + this.blockNr + "," + this.houseNr + "," + this.assemblyNm;
         }
 
         /// <summary>

@@ -92,21 +92,21 @@ namespace CS_RFID_Export_Import_ML028
 
         static readonly List<UDA> listOfRefModelObjectDataNames = new List<UDA>()
         {
-            new UDA() { Name = "RFID_Index" ,Type = UDA.UdaType.Integer },
-            new UDA() { Name = "RFID_Index_info" ,Type = UDA.UdaType.String },
-            new UDA() { Name = "RFID_GUID" ,Type = UDA.UdaType.String },
-            new UDA() { Name = "RFID_PartMark" ,Type = UDA.UdaType.String },
-            new UDA() { Name = "RFID_Assembly_mark", Type = UDA.UdaType.String },
-            new UDA() { Name = "RFID_Phase" ,Type = UDA.UdaType.String },
-            new UDA() { Name = "RFID_UpdateKey", Type = UDA.UdaType.String },
-            new UDA() { Name = "RFID_Date_deliver", Type = UDA.UdaType.Date },
-            new UDA() { Name = "RFID_Date_unload", Type = UDA.UdaType.Date },
-            new UDA() { Name = "RFID_Date_sort", Type = UDA.UdaType.Date },
-            new UDA() { Name = "RFID_Date_erect", Type = UDA.UdaType.Date },
-            new UDA() { Name = "RFID_User_Attribute_1", Type = UDA.UdaType.Integer },
-            new UDA() { Name = "RFID_User_Attribute_2", Type = UDA.UdaType.String },
-            new UDA() { Name = "outsize_length", Type = UDA.UdaType.Integer },
-            new UDA() { Name = "RFID_Identification", Type = UDA.UdaType.String }
+            new UDA() { Name = UDA.ACN_UDA_NAME ,Type = UDA.UdaType.Integer },
+            new UDA() { Name = UDA.RFID_NUMBER_UDA_NAME ,Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_ASSEMBLY_NUMBER_UDA_NAME ,Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_BLOCK_NUMBER_UDA_NAME ,Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_HOUSE_NUMBER_UDA_NAME, Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_LEVEL_NAME_UDA_NAME ,Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_ASSEMBLY_NAME_UDA_NAME, Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_PLAN_STA_MOUNT_UDA_NAME, Type = UDA.UdaType.Date },
+            new UDA() { Name = UDA.RFID_PLAN_END_MOUNT_UDA_NAME, Type = UDA.UdaType.Date },
+            new UDA() { Name = UDA.RFID_ACT_STA_MOUNT_UDA_NAME, Type = UDA.UdaType.Date },
+            new UDA() { Name = UDA.RFID_ACT_END_MOUNT_UDA_NAME, Type = UDA.UdaType.Date },
+            new UDA() { Name = UDA.RFID_APPROVED_UDA_NAME, Type = UDA.UdaType.Integer },
+            new UDA() { Name = UDA.RFID_NOTE_UDA_NAME, Type = UDA.UdaType.String },
+            new UDA() { Name = UDA.RFID_TYPE_UDA_NAME, Type = UDA.UdaType.Integer },
+            new UDA() { Name = UDA.RFID_SUBCONTRACTOR_UDA_NAME, Type = UDA.UdaType.String }
         };
 
         public static RFIDObjectData GetDataFromReferenceModelObject(ReferenceModelObject referenceModelObject)

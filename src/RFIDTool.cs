@@ -47,7 +47,7 @@ namespace CS_RFID_Export_Import_ML028
         {
             StreamWriter csvSW=null;
 
-            if (!pathToFile.Contains(@"\"))
+            if (!pathToFile.Contains(@"\") && !pathToFile.Contains("/"))
             { 
                 string modelPathToFile = pathToFile.Split(new char[] { '.' })[0] + ".csv";
                 pathToFile=TSModel.GetInfo().ModelPath + @"\" + Constants.defaultDirectory;
@@ -189,7 +189,7 @@ namespace CS_RFID_Export_Import_ML028
                                     
                                 }
                                 
-                                string line= string.Join("", records);
+                                string line= string.Join(",", records);
                                 logFile.AddEvent(new LogLine(line));
                                 numberOfErrors++;
                                 logView.SetNumberOfErrors(numberOfErrors);
@@ -214,7 +214,7 @@ namespace CS_RFID_Export_Import_ML028
         
         private Dictionary<GroupKey, List<string[]>> GroupRecordsByCOG_CDE_Weight_Nest(string[] lines) 
         {
-            Dictionary<GroupKey, List<string[]>> dictGroups = new Dictionary<GroupKey, List<string[]>>();
+            Dictionary<GroupKey, List<string[]>> dictGroups = new Dictionary<GroupKey, List<string[]>>(new GroupKey.EqualityComparer());
 
             foreach(string line in lines)
             {
@@ -556,12 +556,12 @@ namespace CS_RFID_Export_Import_ML028
             else if (modelObjectType == typeof(ReferenceModelObject))
             {
                 ReferenceModelObject refObject = (ReferenceModelObject)modelObject;
-                refObject.GetReportProperty("BOUNDING_BOX_MAX_X", ref minInstPoint.X);
-                refObject.GetReportProperty("BOUNDING_BOX_MAX_Y", ref minInstPoint.Y);
-                refObject.GetReportProperty("BOUNDING_BOX_MAX_Z", ref minInstPoint.Z);
-                refObject.GetReportProperty("BOUNDING_BOX_MIN_X", ref maxInstPoint.X);
-                refObject.GetReportProperty("BOUNDING_BOX_MIN_Y", ref maxInstPoint.Y);
-                refObject.GetReportProperty("BOUNDING_BOX_MIN_Z", ref maxInstPoint.Z);
+                refObject.GetReportProperty("BOUNDING_BOX_MAX_X", ref maxInstPoint.X);
+                refObject.GetReportProperty("BOUNDING_BOX_MAX_Y", ref maxInstPoint.Y);
+                refObject.GetReportProperty("BOUNDING_BOX_MAX_Z", ref maxInstPoint.Z);
+                refObject.GetReportProperty("BOUNDING_BOX_MIN_X", ref minInstPoint.X);
+                refObject.GetReportProperty("BOUNDING_BOX_MIN_Y", ref minInstPoint.Y);
+                refObject.GetReportProperty("BOUNDING_BOX_MIN_Z", ref minInstPoint.Z);
             }
             else if (modelObjectType == typeof(PourObject))
             {

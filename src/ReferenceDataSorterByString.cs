@@ -23,10 +23,10 @@ namespace CS_RFID_Export_Import_ML028
         {
             // Only Ascending keeps the natural order. Descending and None both reverse it.
             if(sortOrder == SortOrder.Ascending){
-                // String.CompareTo is culture-sensitive, not ordinal.
-                return refObj1.ObjectUdaList[index].Value.CompareTo(refObj2.ObjectUdaList[index].Value);
+                // String.Compare is culture-sensitive, not ordinal. A value never set comes first.
+                return String.Compare(refObj1.ObjectUdaList[index].Value, refObj2.ObjectUdaList[index].Value);
             }
-            return refObj2.ObjectUdaList[index].Value.CompareTo(refObj1.ObjectUdaList[index].Value);
+            return String.Compare(refObj2.ObjectUdaList[index].Value, refObj1.ObjectUdaList[index].Value);
            
         }
     }

@@ -52,6 +52,20 @@ namespace CS_RFID_Export_Import_ML028
             Integer,
             Date
         }
+
+        /// <summary>
+        /// Places, in the CSV file and in UDA_Names, of the fields that an import matches on or keeps once set.
+        /// </summary>
+        public enum UdaIndexes
+        {
+            BLUMA_yardId = RFIDConstants.RFIDIndex,
+            COG_X = RFIDConstants.assemblyNrIndex,
+            COG_Y = RFIDConstants.blockNrIndex,
+            COG_Z = RFIDConstants.houseNrIndex,
+            CDE = RFIDConstants.assemblyName,
+            DATE_MODIFIED = RFIDConstants.actualStartMountIndex,
+            DATE_COMPLETED = RFIDConstants.actualEndMountIndex
+        }
         /// <summary>
         /// Name is one of the constants above. Type tells how Value is to be read, but Value is
         /// always held as text.
