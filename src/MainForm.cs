@@ -162,7 +162,12 @@ namespace CS_RFID_Export_Import_ML028
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled)
+            if (e.Error != null)
+            {
+                statusLabel.Text = e.Error.Message;
+                logFile.AddEvent(new LogLine(e.Error.Message, RFIDConstants.eventType.ERROR));
+            }
+            else if (e.Cancelled)
                 SetStatus(operation == Operations.EXPORT ? RFIDConstants.exportAborted : RFIDConstants.importAborted);
             else
                 SetStatus(autoUpdate ? RFIDConstants.autoUpdateFinish : operation == Operations.EXPORT ? RFIDConstants.exportFinish : RFIDConstants.importFinish);

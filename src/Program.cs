@@ -40,7 +40,7 @@ namespace CS_RFID_Export_Import_ML028
             }
             catch (System.Exception myException)
             {
-                myException.ToString();
+                MessageBox.Show(myException.ToString());
             }
         }
     }

@@ -76,6 +76,7 @@ namespace CS_RFID_Export_Import_ML028
             }
             catch (Exception)
             {
+                throw;
             }
             finally 
             {   
@@ -207,6 +208,7 @@ namespace CS_RFID_Export_Import_ML028
             }
             catch (Exception)
             {
+                throw;
             }
             return firstError;            
         }
@@ -220,8 +222,12 @@ namespace CS_RFID_Export_Import_ML028
             {
                 string[] records = line.Replace("\"","").Replace("\r","").Split(new char[] { ',' });
                 string[] varRecords = records;
-                GroupKey key = new GroupKey(varRecords[(int)UDA.UdaIndexes.COG_X], varRecords[(int)UDA.UdaIndexes.COG_Y],
-                                            varRecords[(int)UDA.UdaIndexes.COG_Z], varRecords[(int)UDA.UdaIndexes.CDE]);
+                // A short line keys on the fields it has, and is logged as a bad line by the import.
+                string[] keyRecords = records;
+                if (keyRecords.Length < RFIDConstants.rfidRecordLength)
+                    Array.Resize(ref keyRecords, RFIDConstants.rfidRecordLength);
+                GroupKey key = new GroupKey(keyRecords[(int)UDA.UdaIndexes.COG_X], keyRecords[(int)UDA.UdaIndexes.COG_Y],
+                                            keyRecords[(int)UDA.UdaIndexes.COG_Z], keyRecords[(int)UDA.UdaIndexes.CDE]);
                 if (!dictGroups.ContainsKey(key))
                 {
                     dictGroups.Add(key, new List<string[]>() {varRecords});
@@ -546,12 +552,12 @@ namespace CS_RFID_Export_Import_ML028
             if (modelObjectType == typeof(ReferenceModel))
             {
                 ReferenceModel refModel = (ReferenceModel)modelObject;
-                refModel.GetReportProperty("BOUNDING_BOX_MAX_X", ref minInstPoint.X);
-                refModel.GetReportProperty("BOUNDING_BOX_MAX_Y", ref minInstPoint.Y);
-                refModel.GetReportProperty("BOUNDING_BOX_MAX_Z", ref minInstPoint.Z);
-                refModel.GetReportProperty("BOUNDING_BOX_MIN_X", ref maxInstPoint.X);
-                refModel.GetReportProperty("BOUNDING_BOX_MIN_Y", ref maxInstPoint.Y);
-                refModel.GetReportProperty("BOUNDING_BOX_MIN_Z", ref maxInstPoint.Z);
+                refModel.GetReportProperty("BOUNDING_BOX_MAX_X", ref maxInstPoint.X);
+                refModel.GetReportProperty("BOUNDING_BOX_MAX_Y", ref maxInstPoint.Y);
+                refModel.GetReportProperty("BOUNDING_BOX_MAX_Z", ref maxInstPoint.Z);
+                refModel.GetReportProperty("BOUNDING_BOX_MIN_X", ref minInstPoint.X);
+                refModel.GetReportProperty("BOUNDING_BOX_MIN_Y", ref minInstPoint.Y);
+                refModel.GetReportProperty("BOUNDING_BOX_MIN_Z", ref minInstPoint.Z);
             }
             else if (modelObjectType == typeof(ReferenceModelObject))
             {

@@ -42,6 +42,10 @@ namespace CS_RFID_Export_Import_ML028.Tests
             form.exportPathTextBox.Text = "bare";
             Run(form.exportButton);
             Assert.That(File.ReadAllLines(Path.Combine(modelFolder, Constants.defaultDirectory, "bare.csv")), Is.EqualTo(lines));
+
+            form.exportPathTextBox.Text = Path.Combine(modelFolder, "missing", "rfid.csv");
+            Run(form.exportButton);
+            Assert.That(form.statusLabel.Text, Is.Not.EqualTo("Export has finished"));
         }
 
         [Test]
@@ -58,7 +62,7 @@ namespace CS_RFID_Export_Import_ML028.Tests
         [Test]
         public void ImportWritesRfidsByCentreOfGravityAndLogsBadLines()
         {
-            File.WriteAllLines(CsvPath, new[] { Line("X1", "A1"), Line("X2", "A1"), "bad,line,A9,B,H,L,N,x" });
+            File.WriteAllLines(CsvPath, new[] { Line("X1", "A1"), Line("X2", "A1"), "bad,line,A9,B,H,L,N,x", "short" });
             form.importPathTextBox.Text = CsvPath;
             Run(form.importButton);
             Assert.That(Property(11, UDA.RFID_NUMBER_UDA_NAME), Is.EqualTo("X1"));
@@ -68,9 +72,16 @@ namespace CS_RFID_Export_Import_ML028.Tests
             LogForm logForm = form.OwnedForms.OfType<LogForm>().Single();
             Assert.That(logForm.logTextBox.ForeColor, Is.EqualTo(Color.Red));
             Assert.That(logForm.logTextBox.Text, Does.Contain("bad,line,A9,B,H,L,N,x"));
-            Assert.That(logForm.errorsValueLabel.Text, Is.EqualTo("1"));
+            Assert.That(logForm.logTextBox.Text, Does.Contain("short"));
+            Assert.That(logForm.errorsValueLabel.Text, Is.EqualTo("2"));
             Assert.That(File.ReadAllText(Path.Combine(modelFolder, RFIDConstants.logFileName + RFIDConstants.logFileExtension)),
                 Does.Contain("ERROR").And.Contain("Update has finished"));
+
+            File.WriteAllLines(CsvPath, new[] { Line("X3", "A1") });
+            using (new FileStream(CsvPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Run(form.importButton);
+            Assert.That(form.statusLabel.Text, Is.Not.EqualTo("Import has finished"));
+            Assert.That(File.Exists(CsvPath));
         }
 
         [Test]
