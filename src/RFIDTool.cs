@@ -49,7 +49,7 @@ namespace CS_RFID_Export_Import_ML028
 
             if (!pathToFile.Contains(@"\") && !pathToFile.Contains("/"))
             { 
-                string modelPathToFile = pathToFile.Split(new char[] { '.' })[0] + ".csv";
+                string modelPathToFile = pathToFile.Split(new char[] { '.' })[0] + RFIDConstants.fileExtension;
                 pathToFile=TSModel.GetInfo().ModelPath + @"\" + Constants.defaultDirectory;
                 if (!Directory.Exists(pathToFile))
                     Directory.CreateDirectory(pathToFile);
@@ -120,7 +120,7 @@ namespace CS_RFID_Export_Import_ML028
                             records = group.Value[j];
                             if (bckgWorker.CancellationPending)
                                 break;
-                            if (records.Length == 15)
+                            if (records.Length == RFIDConstants.rfidRecordLength)
                             {
                                 RFIDObjectData foundBLUMARefObj = null;
                                 foreach (RFIDObjectData record in availableRefObjects)
@@ -249,7 +249,7 @@ namespace CS_RFID_Export_Import_ML028
             else
                 filter = new ObjectFilter(NotNullObjectFilter);
 
-            if (selection == 1 && source != MainForm.Operations.IMPORT)
+            if (selection == RFIDConstants.selectedParts && source != MainForm.Operations.IMPORT)
                 ImportSelectedObjects(bckgWorker, filter);
             else
                 ImportModifiedOrAllObjectsIntoMemory(bckgWorker, filter);

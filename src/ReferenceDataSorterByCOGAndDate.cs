@@ -14,14 +14,14 @@ namespace CS_RFID_Export_Import_ML028
             int compareValue = refObj1.cogZ.CompareTo(refObj2.cogZ);
             if (compareValue == 0) compareValue = refObj1.cogX.CompareTo(refObj2.cogX);
             if (compareValue == 0) compareValue = refObj1.cogY.CompareTo(refObj2.cogY);
-            // Equal Z, X and Y is required before field 7 is parsed.
+            // Equal Z, X and Y is required before the planned start field is parsed.
             if (compareValue == 0)
             {
                 DateTime refObj1Date;
-                bool refObj1Okay = DateTime.TryParse(refObj1.ObjectUdaList[7].Value, out refObj1Date);
+                bool refObj1Okay = DateTime.TryParse(refObj1.ObjectUdaList[RFIDConstants.planedStartIndex].Value, out refObj1Date);
 
                 DateTime refObj2Date;
-                bool refObj2Okay = DateTime.TryParse(refObj2.ObjectUdaList[7].Value, out refObj2Date);
+                bool refObj2Okay = DateTime.TryParse(refObj2.ObjectUdaList[RFIDConstants.planedStartIndex].Value, out refObj2Date);
 
                 if (!refObj1Okay && refObj2Okay) return 1;
                 if (refObj1Okay && !refObj2Okay) return -1;

@@ -27,10 +27,10 @@ namespace CS_RFID_Export_Import_ML028
         public const String RFID_SUBCONTRACTOR_UDA_NAME = "RFID_SUBCONTRACTOR";
 
         /// <summary>
-        /// Lists the tracked field names. The size 15 must equal the number of names listed, or the
-        /// code will not compile.
+        /// Lists the tracked field names. The size, rfidRecordLength, must equal the number of names
+        /// listed, or the code will not compile.
         /// </summary>
-        public static List<string> UDA_Names = new List<string>( new string[15] { ACN_UDA_NAME,
+        public static List<string> UDA_Names = new List<string>( new string[RFIDConstants.rfidRecordLength] { ACN_UDA_NAME,
             RFID_NUMBER_UDA_NAME, 
             RFID_ASSEMBLY_NUMBER_UDA_NAME, 
             RFID_BLOCK_NUMBER_UDA_NAME, 
