@@ -168,9 +168,9 @@ namespace CS_RFID_Export_Import_ML028
 
             if (valuesFromCSVFile.Length == listOfRefModelObjectDataNames.Count)
             {
-                for (UInt32 t = 0; t < listOfRefModelObjectDataNames.Count; t++)
+                for (int t = 0; t < listOfRefModelObjectDataNames.Count; t++)
                 {
-                    UDA udaEntry = listOfRefModelObjectDataNames[(int)t];
+                    UDA udaEntry = listOfRefModelObjectDataNames[t];
 
                     resultListOfUDA.Add(new UDA() { Name = udaEntry.Name, Type = udaEntry.Type, Value = valuesFromCSVFile[t] });
                 }

@@ -221,7 +221,6 @@ namespace CS_RFID_Export_Import_ML028
             foreach(string line in lines)
             {
                 string[] records = line.Replace("\"","").Replace("\r","").Split(new char[] { ',' });
-                string[] varRecords = records;
                 // A short line keys on the fields it has, and is logged as a bad line by the import.
                 string[] keyRecords = records;
                 if (keyRecords.Length < RFIDConstants.rfidRecordLength)
@@ -230,11 +229,11 @@ namespace CS_RFID_Export_Import_ML028
                                             keyRecords[(int)UDA.UdaIndexes.COG_Z], keyRecords[(int)UDA.UdaIndexes.CDE]);
                 if (!dictGroups.ContainsKey(key))
                 {
-                    dictGroups.Add(key, new List<string[]>() {varRecords});
+                    dictGroups.Add(key, new List<string[]>() {records});
                 }
                 else
                 {
-                    dictGroups[key].Add(varRecords);
+                    dictGroups[key].Add(records);
                 }
             }
            
@@ -313,7 +312,7 @@ namespace CS_RFID_Export_Import_ML028
                 if (bckgWorker.CancellationPending)
                     break;
                 UpdateUDAForObject(objectsData[i]);
-                bckgWorker.ReportProgress((int)((double)i / objectCount * 100));
+                bckgWorker.ReportProgress((int)(i / objectCount * 100));
             }
         }
 
@@ -345,12 +344,12 @@ namespace CS_RFID_Export_Import_ML028
                         {
                             if (objData.ObjectUdaList[i].Type != UDA.UdaType.Integer)
                             {
-                                if (!((ModelObject)objData.referenceModelObject).SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value))
+                                if (!objData.referenceModelObject.SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value))
                                 {
                                     Beam temporalObject = new Beam();
-                                    temporalObject.Identifier.ID = ((ModelObject)objData.referenceModelObject).Identifier.ID;
-                                    ((ModelObject)temporalObject).Select();
-                                    ((ModelObject)temporalObject).SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value);
+                                    temporalObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
+                                    temporalObject.Select();
+                                    temporalObject.SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value);
                                 }
                             }
                             else //(int)
@@ -359,12 +358,12 @@ namespace CS_RFID_Export_Import_ML028
 
                                 if (int.TryParse(objData.ObjectUdaList[i].Value, out newIntValue))
                                 {
-                                    if (!((ModelObject)objData.referenceModelObject).SetUserProperty(UDA.UDA_Names[i], newIntValue))
+                                    if (!objData.referenceModelObject.SetUserProperty(UDA.UDA_Names[i], newIntValue))
                                     {
                                         Beam temporalObject = new Beam();
-                                        temporalObject.Identifier.ID = ((ModelObject)objData.referenceModelObject).Identifier.ID;
-                                        ((ModelObject)temporalObject).Select();
-                                        ((ModelObject)temporalObject).SetUserProperty(UDA.UDA_Names[i], newIntValue);
+                                        temporalObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
+                                        temporalObject.Select();
+                                        temporalObject.SetUserProperty(UDA.UDA_Names[i], newIntValue);
                                     }
                                 }
                             }
@@ -386,12 +385,12 @@ namespace CS_RFID_Export_Import_ML028
                         TimeSpan TimeSinceStart = new TimeSpan(dt.Subtract(RFIDObjectData.startTime).Ticks);
                         if (objData.PreviousObjectUdaList[i].Value != objData.ObjectUdaList[i].Value)
                         {
-                            if (!((ModelObject)objData.referenceModelObject).SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds))
+                            if (!objData.referenceModelObject.SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds))
                             {
                                 Beam temporalObject = new Beam();
-                                temporalObject.Identifier.ID = ((ModelObject)objData.referenceModelObject).Identifier.ID;
-                                ((ModelObject)temporalObject).Select();
-                                ((ModelObject)temporalObject).SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds);
+                                temporalObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
+                                temporalObject.Select();
+                                temporalObject.SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds);
                             }
                         }
                     }
@@ -479,7 +478,7 @@ namespace CS_RFID_Export_Import_ML028
                 foundReferenceModelObjects.Add(objectsData[index].referenceModelObject);
             }
             
-            bool result = modelObjSelector.Select(new ArrayList(foundReferenceModelObjects));
+            modelObjSelector.Select(new ArrayList(foundReferenceModelObjects));
 
             if (doZoom)
             {
