@@ -88,7 +88,7 @@ namespace CS_RFID_Export_Import_ML028
 		/// <summary>
 		/// Index position of Assembly name text in csv file
 		/// </summary>
-		public const int assemblyName = 6;
+		public const int assemblyNameIndex = 6;
 
 		/// <summary>
 		/// Index position of PlanedStart text in csv file

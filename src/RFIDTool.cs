@@ -104,9 +104,9 @@ namespace CS_RFID_Export_Import_ML028
                     double numberOfLines = lines.Length - 1;
                     logView.SetNumberOfRecords(lines.Length);
 
-                    Dictionary<GroupKey, List<string[]>> dictGrp = GroupRecordsByCOG_CDE_Weight_Nest(lines);
-                    int[] udaIndexes = new int[] {(int)UDA.UdaIndexes.COG_X,(int)UDA.UdaIndexes.COG_Y,(int)UDA.UdaIndexes.COG_Z,
-                                              (int)UDA.UdaIndexes.CDE};
+                    Dictionary<GroupKey, List<string[]>> dictGrp = GroupRecordsByAssemblyBlockHouseAndName(lines);
+                    int[] udaIndexes = new int[] {(int)UDA.UdaIndexes.ASSEMBLY_NUMBER,(int)UDA.UdaIndexes.BLOCK_NUMBER,
+                                              (int)UDA.UdaIndexes.HOUSE_NUMBER,(int)UDA.UdaIndexes.ASSEMBLY_NAME};
                     foreach (KeyValuePair<GroupKey, List<string[]>> group in dictGrp)
                     {
                         List<RFIDObjectData> arrRefObj = null;
@@ -136,7 +136,7 @@ namespace CS_RFID_Export_Import_ML028
 
                                     if (foundBLUMARefObj == null && arrRefObj==null &&
                                         (records[udaIndexes[0]] != string.Empty || records[udaIndexes[3]] != string.Empty ||
-                                        records[udaIndexes[1]] != string.Empty || records[udaIndexes[2]] != string.Empty)) //At least one COG is not empty or CDE
+                                        records[udaIndexes[1]] != string.Empty || records[udaIndexes[2]] != string.Empty)) //At least one of the grouped fields is not empty
                                     {
                                         if ((record.ObjectUdaList[udaIndexes[0]].Value == records[udaIndexes[0]] || 
                                              (record.ObjectUdaList[udaIndexes[0]].Value == null && records[udaIndexes[0]] == string.Empty)) &&
@@ -154,7 +154,7 @@ namespace CS_RFID_Export_Import_ML028
                                 //If Yard Id not found
                                 if (foundBLUMARefObj == null)
                                 {
-                                    //If not a cached set yet, then check COGs and CDE
+                                    //If not a cached set yet, then take the objects that match the grouped fields
                                     if (arrRefObj == null)
                                     {
                                         //Then sort by date and assign what we have in a List
@@ -214,7 +214,7 @@ namespace CS_RFID_Export_Import_ML028
         }
 
         
-        private Dictionary<GroupKey, List<string[]>> GroupRecordsByCOG_CDE_Weight_Nest(string[] lines) 
+        private Dictionary<GroupKey, List<string[]>> GroupRecordsByAssemblyBlockHouseAndName(string[] lines) 
         {
             Dictionary<GroupKey, List<string[]>> dictGroups = new Dictionary<GroupKey, List<string[]>>(new GroupKey.EqualityComparer());
 
@@ -225,8 +225,8 @@ namespace CS_RFID_Export_Import_ML028
                 string[] keyRecords = records;
                 if (keyRecords.Length < RFIDConstants.rfidRecordLength)
                     Array.Resize(ref keyRecords, RFIDConstants.rfidRecordLength);
-                GroupKey key = new GroupKey(keyRecords[(int)UDA.UdaIndexes.COG_X], keyRecords[(int)UDA.UdaIndexes.COG_Y],
-                                            keyRecords[(int)UDA.UdaIndexes.COG_Z], keyRecords[(int)UDA.UdaIndexes.CDE]);
+                GroupKey key = new GroupKey(keyRecords[(int)UDA.UdaIndexes.ASSEMBLY_NUMBER], keyRecords[(int)UDA.UdaIndexes.BLOCK_NUMBER],
+                                            keyRecords[(int)UDA.UdaIndexes.HOUSE_NUMBER], keyRecords[(int)UDA.UdaIndexes.ASSEMBLY_NAME]);
                 if (!dictGroups.ContainsKey(key))
                 {
                     dictGroups.Add(key, new List<string[]>() {records});
@@ -293,8 +293,8 @@ namespace CS_RFID_Export_Import_ML028
             if (rfidObjData.ObjectUdaList[(int)UDA.UdaIndexes.BLUMA_yardId].Value != null &&
                 rfidObjData.ObjectUdaList[(int)UDA.UdaIndexes.BLUMA_yardId].Value != string.Empty)
                 return false;
-            if (rfidObjData.ObjectUdaList[(int)UDA.UdaIndexes.COG_X].Value != null)
-                return rfidObjData.ObjectUdaList[(int)UDA.UdaIndexes.COG_X].Value != string.Empty;
+            if (rfidObjData.ObjectUdaList[(int)UDA.UdaIndexes.ASSEMBLY_NUMBER].Value != null)
+                return rfidObjData.ObjectUdaList[(int)UDA.UdaIndexes.ASSEMBLY_NUMBER].Value != string.Empty;
             return false;
         }
 
@@ -319,8 +319,8 @@ namespace CS_RFID_Export_Import_ML028
         private List<RFIDObjectData> SortRefObjByCOGAndDate(List<RFIDObjectData> arrayGroupedRefObj, string[] records) 
         {
             List<RFIDObjectData> arrRefObj = new List<RFIDObjectData>(arrayGroupedRefObj);
-            Tools.AdjustRecords(arrRefObj, records, new int[]{(int)UDA.UdaIndexes.COG_X,(int)UDA.UdaIndexes.COG_Y,
-                                                              (int)UDA.UdaIndexes.COG_Z});
+            Tools.AdjustRecords(arrRefObj, records, new int[]{(int)UDA.UdaIndexes.ASSEMBLY_NUMBER,(int)UDA.UdaIndexes.BLOCK_NUMBER,
+                                                              (int)UDA.UdaIndexes.HOUSE_NUMBER});
             arrRefObj.Sort(new ReferenceDataSorterByCOGAndDate());
             return arrRefObj;
         }
@@ -376,7 +376,7 @@ namespace CS_RFID_Export_Import_ML028
                 {
                     try
                     {
-                        if (i == (int)UDA.UdaIndexes.DATE_COMPLETED || i == (int)UDA.UdaIndexes.DATE_MODIFIED)
+                        if (i == (int)UDA.UdaIndexes.ACTUAL_END_MOUNT || i == (int)UDA.UdaIndexes.ACTUAL_START_MOUNT)
                         {
                             if (objData.PreviousObjectUdaList[i].Value != null && objData.PreviousObjectUdaList[i].Value != string.Empty)
                                 continue;

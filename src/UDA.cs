@@ -59,12 +59,12 @@ namespace CS_RFID_Export_Import_ML028
         public enum UdaIndexes
         {
             BLUMA_yardId = RFIDConstants.RFIDIndex,
-            COG_X = RFIDConstants.assemblyNrIndex,
-            COG_Y = RFIDConstants.blockNrIndex,
-            COG_Z = RFIDConstants.houseNrIndex,
-            CDE = RFIDConstants.assemblyName,
-            DATE_MODIFIED = RFIDConstants.actualStartMountIndex,
-            DATE_COMPLETED = RFIDConstants.actualEndMountIndex
+            ASSEMBLY_NUMBER = RFIDConstants.assemblyNrIndex,
+            BLOCK_NUMBER = RFIDConstants.blockNrIndex,
+            HOUSE_NUMBER = RFIDConstants.houseNrIndex,
+            ASSEMBLY_NAME = RFIDConstants.assemblyNameIndex,
+            ACTUAL_START_MOUNT = RFIDConstants.actualStartMountIndex,
+            ACTUAL_END_MOUNT = RFIDConstants.actualEndMountIndex
         }
         /// <summary>
         /// Name is one of the constants above. Type tells how Value is to be read, but Value is
