@@ -116,12 +116,12 @@ namespace CS_RFID_Export_Import_ML028
             Hashtable intProps = new Hashtable();
             Hashtable stringProps = new Hashtable();
 
-            bool a = referenceModelObject.GetIntegerUserProperties(ref intProps);
-            bool b = referenceModelObject.GetStringUserProperties(ref stringProps);
+            bool gotIntegerProperties = referenceModelObject.GetIntegerUserProperties(ref intProps);
+            bool gotStringProperties = referenceModelObject.GetStringUserProperties(ref stringProps);
 
             List<UDA> resultListOfUDA = new List<UDA>(listOfRefModelObjectDataNames.Count);
 
-            if (a && b)
+            if (gotIntegerProperties && gotStringProperties)
             {
                 foreach (UDA udaRecord in listOfRefModelObjectDataNames)
                 {

@@ -346,10 +346,10 @@ namespace CS_RFID_Export_Import_ML028
                             {
                                 if (!objData.referenceModelObject.SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value))
                                 {
-                                    Beam temporalObject = new Beam();
-                                    temporalObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
-                                    temporalObject.Select();
-                                    temporalObject.SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value);
+                                    Beam temporaryObject = new Beam();
+                                    temporaryObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
+                                    temporaryObject.Select();
+                                    temporaryObject.SetUserProperty(UDA.UDA_Names[i], objData.ObjectUdaList[i].Value);
                                 }
                             }
                             else //(int)
@@ -360,10 +360,10 @@ namespace CS_RFID_Export_Import_ML028
                                 {
                                     if (!objData.referenceModelObject.SetUserProperty(UDA.UDA_Names[i], newIntValue))
                                     {
-                                        Beam temporalObject = new Beam();
-                                        temporalObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
-                                        temporalObject.Select();
-                                        temporalObject.SetUserProperty(UDA.UDA_Names[i], newIntValue);
+                                        Beam temporaryObject = new Beam();
+                                        temporaryObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
+                                        temporaryObject.Select();
+                                        temporaryObject.SetUserProperty(UDA.UDA_Names[i], newIntValue);
                                     }
                                 }
                             }
@@ -387,10 +387,10 @@ namespace CS_RFID_Export_Import_ML028
                         {
                             if (!objData.referenceModelObject.SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds))
                             {
-                                Beam temporalObject = new Beam();
-                                temporalObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
-                                temporalObject.Select();
-                                temporalObject.SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds);
+                                Beam temporaryObject = new Beam();
+                                temporaryObject.Identifier.ID = objData.referenceModelObject.Identifier.ID;
+                                temporaryObject.Select();
+                                temporaryObject.SetUserProperty(UDA.UDA_Names[i], (int)TimeSinceStart.TotalSeconds);
                             }
                         }
                     }
